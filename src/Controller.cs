@@ -292,6 +292,18 @@ public class Controller : MonoBehaviour
             _levelFail.gameObject.SetActive(true);
             PopUpScript.myScript.PopUp_Out();
         }
+
+        /// <summary>
+        /// Handles a watched extra-life video: full health, the health bar resized to it, the level's
+        /// timer running again and the popup closed.
+        /// </summary>
+        public void VideoSuccesGiveLife()
+        {
+            Health = 100f;
+            GuiTextureSizer(HealthBar, 46f, 2.12f * Health);
+            TimeManager.instance.timerfalse = false;
+            PopUpScript.myScript.PopUp_Out();
+        }
     
         /// <summary>
         /// Only opens the popup. Accept and decline are handled by the popup's callbacks.
@@ -402,7 +414,7 @@ public class Controller : MonoBehaviour
     /// </summary>
     void InputControll(Vector2 Pos)
     {
-        if (PlayerPrefs.GetInt("Level") == 1 || Application.loadedLevelName == "IntroScene")
+        if (StaticVariables._currentLevel == 1 || Application.loadedLevelName == "IntroScene")
         {
         
             if(HelpOk != null)
@@ -418,7 +430,7 @@ public class Controller : MonoBehaviour
         }
         if (TaskPatch.GetScreenRect().Contains(Pos) && TaskPatch.gameObject.activeInHierarchy && Time.timeScale == 0f)
         {
-            if (PlayerPrefs.GetInt("Level") == 1)
+            if (StaticVariables._currentLevel == 1)
             {
                 if (HelpObj)
                     HelpObj.gameObject.SetActive(false);
