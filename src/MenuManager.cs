@@ -388,6 +388,20 @@ public class MenuManager : MonoBehaviour {
 		iTween.ScaleTo(MoreGamesIconObj.gameObject, iTween.Hash("x", 0, "y", 0, "time", 0.5f, "delay", 0, "easetype", iTween.EaseType.easeInOutSine));
 	}
 	
+	public void NextButton()
+	{
+		_buttonPressed = true;
+		_sharkNumber++;
+		ChangeShark(1);
+	}
+
+	public void PrevButton()
+	{
+		_buttonPressed = true;
+		_sharkNumber--;
+		ChangeShark(0);
+	}
+
 	/// <summary>
 	/// _sharkNumber must already hold the new shark, from 1 to 5. A _nextButton of 1 sends the
 	/// previous shark, index n-2, out to x 100. A value of 0 sends the next shark, index n, out.
@@ -760,14 +774,18 @@ public class MenuManager : MonoBehaviour {
 
 	public void RateGameNow()
 	{
+		mg_showRateMe.SetActive(true);
 	}
 	
 	public void RateYes()
 	{
+		PlayerPrefs.SetString(SharkGameEnum._ratedGame, "true");
+		mg_showRateMe.SetActive(false);
 	}
 	
 	public void RateNo()
 	{
+		mg_showRateMe.SetActive(false);
 	}
 	
 	public void CheckShark()
