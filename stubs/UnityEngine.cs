@@ -363,7 +363,7 @@ namespace UnityEngine
 		public static ScreenOrientation orientation;
 	}
 
-	public enum KeyCode { None, Space, UpArrow, DownArrow, RightArrow, LeftArrow }
+	public enum KeyCode { Space, UpArrow, DownArrow, RightArrow, LeftArrow }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
@@ -485,7 +485,7 @@ namespace UnityEngine
 	{
 		public float length, time, speed = 1f;
 		public bool loop;
-		public float normalizedTime { get { return time / length; } set { time = value * length; } }
+		public float normalizedTime { get { return time / length; } }
 	}
 
 	/// <summary>
