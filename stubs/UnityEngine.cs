@@ -771,19 +771,20 @@ namespace UnityEngine
 		{
 			if (o.destroyed)
 				return;
-			Component component = o as Component;
-			List<GameObject> tree = component is null ? ((GameObject)o).transform.Tree() : new List<GameObject>();
-			if (!(component is null))
+			if (o is Component component)
+			{
 				Drop(component);
-			foreach (GameObject g in tree)
+				return;
+			}
+			GameObject root = (GameObject)o;
+			foreach (GameObject g in root.transform.Tree())
 			{
 				foreach (Component c in g.components.ToList())
 					Drop(c);
 				g.destroyed = true;
 				objects.Remove(g);
 			}
-			if (tree.Count > 0)
-				tree[0].transform.parent = null;
+			root.transform.parent = null;
 		}
 
 		static void Drop(Component c)

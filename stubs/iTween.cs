@@ -115,7 +115,6 @@ public class iTween : MonoBehaviour
 	void Apply(float t)
 	{
 		Vector3 v = from + (to - from) * t;
-		Vector3 shake = t >= 1f ? Vector3.zero : new Vector3(UnityEngine.Random.Range(-to.x, to.x), UnityEngine.Random.Range(-to.y, to.y), UnityEngine.Random.Range(-to.z, to.z)) * (1f - t);
 		if (kind == "move" && Flag("islocal"))
 			transform.localPosition = v;
 		else if (kind == "move")
@@ -125,9 +124,22 @@ public class iTween : MonoBehaviour
 		else if (kind == "fade")
 			Alpha(v.x);
 		else if (kind == "shakePosition")
-			transform.position = from + shake;
+			transform.position = from + Shake(t);
 		else
+		{
+			Vector3 shake = Shake(t);
 			transform.localRotation = rest * Quaternion.Euler(shake.x, shake.y, shake.z);
+		}
+	}
+
+	/// <summary>
+	/// A random offset within the shake's amount, shrinking to nothing at the end.
+	/// </summary>
+	Vector3 Shake(float t)
+	{
+		if (t >= 1f)
+			return Vector3.zero;
+		return new Vector3(UnityEngine.Random.Range(-to.x, to.x), UnityEngine.Random.Range(-to.y, to.y), UnityEngine.Random.Range(-to.z, to.z)) * (1f - t);
 	}
 
 	/// <summary>
