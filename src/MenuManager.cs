@@ -561,6 +561,9 @@ public class MenuManager : MonoBehaviour {
 	/// </summary>
 	public void BuyShark(int sharkbuy)
 	{
+		// A shark already bought is not sold again.
+		if(sharkbuy >= 2 && sharkbuy <= 5 && PlayerPrefs.GetInt(SharkGameEnum._sharkBought[sharkbuy - 2]) == 1)
+			return;
 		if(sharkbuy == 2)
 		{
 			// The check is >=, so exactly 5000 coins is enough.
@@ -630,6 +633,7 @@ public class MenuManager : MonoBehaviour {
 		}
 		
 		
+		SharkCheck();
 		
 	}
 	

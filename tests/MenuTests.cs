@@ -107,6 +107,10 @@ public class MenuTests : GameTest
 		Assert.Equal(2000, PlayerPrefs.GetInt(SharkGameEnum._inGameCash));
 		Assert.Equal(0, PlayerPrefs.GetInt(SharkGameEnum._sharkBought[2]));
 		Assert.True(Get<GUITexture>("_notEnoughMoney").color.a > 0f);
+		PlayerPrefs.SetInt(SharkGameEnum._inGameCash, 10000);
+		Run("call MenuManager BuyShark 3", "wait 0.1");
+		Assert.Equal(10000, PlayerPrefs.GetInt(SharkGameEnum._inGameCash));
+		Assert.False(Get<GUITexture>("buy2").enabled);
 	}
 
 	[Fact]
