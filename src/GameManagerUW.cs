@@ -56,7 +56,7 @@ public class GameManagerUW : MonoBehaviour
 		_winMusic =  GameObject.FindGameObjectWithTag("WinMusic").GetComponent<AudioSource>();
 		_eatingSound= GameObject.FindGameObjectWithTag("Eating").GetComponent<AudioSource>();
 		_BombSound =GameObject.FindGameObjectWithTag("UnderWaterMine").GetComponent<AudioSource>();
-		// -1 and 0 are the starting values for counters that nothing else in this class reads.
+		// _hungerCounter counts the hunger speed-ups; nothing else in this class reads _checkCounter.
 		_checkCounter		= -1;
 		_hungerCounter		= 0;
 		
@@ -112,16 +112,18 @@ public class GameManagerUW : MonoBehaviour
 
 		if(Time.timeSinceLevelLoad > 1)
 		{
-			// Fires on any frame within 0.1 s after a multiple of 300 s, so a fast frame rate can
-			// add 2 several times in one window.
-			if(Time.timeSinceLevelLoad % 300 <= 0.1f)
+			// Adds 2 once for each full 300 s since the level loaded.
+			if(Time.timeSinceLevelLoad / 300 >= _hungerCounter + 1)
+			{
+				_hungerCounter ++;
 				_hungerSpeed += 2;
+			}
 		}
 		
 		_scoreCount.text = StaticVariables._levelScore.ToString();
 		
 		// Must match the payout bands in GameFailUnderWater so the shown cash equals what is
-		// banked; scores from 5000 to 7999 match no band and keep the previous text.
+		// banked.
 		if(StaticVariables._levelScore >= 500 && StaticVariables._levelScore < 1000)
 		{
 			_inCashDisplay.text = 250.ToString();
@@ -144,7 +146,7 @@ public class GameManagerUW : MonoBehaviour
 		{
 			_inCashDisplay.text = 2000.ToString();
 		}
-		else if(StaticVariables._levelScore >= 4000 && StaticVariables._levelScore < 5000)
+		else if(StaticVariables._levelScore >= 4000 && StaticVariables._levelScore < 8000)
 		{
 			_inCashDisplay.text = 2500.ToString();
 		}
@@ -282,8 +284,7 @@ public class GameManagerUW : MonoBehaviour
 		{
 			_winMusic.Play();
 		}
-		// Banks the same bands shown in Update into PlayerPrefs; scores from 5000 to 7999 bank
-		// nothing.
+		// Banks the same bands shown in Update into PlayerPrefs.
 		if(StaticVariables._levelScore >= 500 && StaticVariables._levelScore < 1000)
 		{
 			PlayerPrefs.SetInt(SharkGameEnum._inGameCash, PlayerPrefs.GetInt(SharkGameEnum._inGameCash) + 250);
@@ -306,7 +307,7 @@ public class GameManagerUW : MonoBehaviour
 		{
 			PlayerPrefs.SetInt(SharkGameEnum._inGameCash, PlayerPrefs.GetInt(SharkGameEnum._inGameCash) + 2000);
 		}
-		else if(StaticVariables._levelScore >= 4000 && StaticVariables._levelScore < 5000)
+		else if(StaticVariables._levelScore >= 4000 && StaticVariables._levelScore < 8000)
 		{
 			PlayerPrefs.SetInt(SharkGameEnum._inGameCash, PlayerPrefs.GetInt(SharkGameEnum._inGameCash) + 2500);
 		}

@@ -64,7 +64,7 @@ public class UnderWaterTests : GameTest
 		Run("wait 299");
 		Assert.Equal(20f, Get<GameManagerUW>("GameManagerUW")._hungerSpeed);
 		Run("wait 1.1");
-		Assert.True(Get<GameManagerUW>("GameManagerUW")._hungerSpeed > 20f);
+		Assert.Equal(22f, Get<GameManagerUW>("GameManagerUW")._hungerSpeed);
 	}
 
 	[Theory]
@@ -75,7 +75,7 @@ public class UnderWaterTests : GameTest
 	[InlineData(2000, 1000)]
 	[InlineData(3000, 2000)]
 	[InlineData(4999, 2500)]
-	[InlineData(7999, 0)]
+	[InlineData(7999, 2500)]
 	[InlineData(8000, 4000)]
 	public void TheScoreBandGivesTheShownAndBankedCash(int score, int cash)
 	{
@@ -83,8 +83,7 @@ public class UnderWaterTests : GameTest
 		StaticVariables._levelScore = score;
 		Run("wait 0.1", "call GameManagerUW GameFailUnderWater");
 		Assert.Equal(cash, PlayerPrefs.GetInt(SharkGameEnum._inGameCash));
-		if (score < 5000 || score >= 8000)
-			Assert.Equal(cash.ToString(), Get<GUIText>("_inCashDisplay").text);
+		Assert.Equal(cash.ToString(), Get<GUIText>("_inCashDisplay").text);
 	}
 
 	[Fact]
