@@ -13,8 +13,8 @@ public class Enemy : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        // The particle and popup lookups happen 1 s after Start, so these fields are null until
-        // then.
+        // The particle and popup lookups happen 1 s after Start, or at a contact that comes
+        // first.
         Invoke("LoadBlood", 1f);
     }
 
@@ -37,6 +37,8 @@ public class Enemy : MonoBehaviour
         // Counts only while the level timer is running and the player is alive.
         if(ColObj.gameObject.tag == "Player" && TimeManager.guiTime !=0 && Controller.Health > 0)
         {
+            if (ScorePop == null)
+                LoadBlood();
             if(gameObject.tag == "EnemyMale")
             {
                 AudioSource.PlayClipAtPoint(Resources.Load("GuyScream") as AudioClip, GameObject.FindWithTag("MainCamera").transform.position);

@@ -119,6 +119,9 @@ public class LandTests : GameTest
 	[Fact]
 	public void CatchingEveryoneCompletesTheLevel()
 	{
+		Run("load IntroScene", "wait 0.1");
+		Assert.Contains("particles: BloodParticle", Run("enter Player Man", "wait 0.2"));
+		Assert.Equal(1, GameManager.TargetsFinished);
 		Play();
 		string output = Run("enter Player Man", "wait 0.2");
 		Assert.Contains("sound: GuyScream", output);
