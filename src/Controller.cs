@@ -192,10 +192,10 @@ public class Controller : MonoBehaviour
                     SharkBody.transform.rotation = Quaternion.Slerp(SharkBody.transform.rotation, Quaternion.Euler(0f, gameObject.transform.eulerAngles.y, 0f), Time.time * 0.02f);
             }
             // MoveDir already includes MoveSpeed and the input axis. It is zero with no vertical
-            // input, which is what stops the swim sound.
+            // input, which with no turning input is what stops the swim sound.
             MoveDir = CrossPlatformInput.GetAxis("Vertical") * transform.TransformDirection(Vector3.forward) * MoveSpeed;
             JumpDir = transform.TransformDirection(Vector3.forward) * 2f;
-            if (MoveDir.magnitude == 0f && _swimSound.isPlaying)
+            if (MoveDir.magnitude == 0f && Mathf.Abs(CrossPlatformInput.GetAxis("Horizontal")) <= 0.2f && _swimSound.isPlaying)
                 _swimSound.Stop();
             // Keys act immediately. The virtual axis needs 0.1 to move and 0.2 to turn, which
             // ignores small stick drift.
@@ -492,11 +492,11 @@ public class Controller : MonoBehaviour
             Invoke("ResetSCorePop", 2.1f);
             ObjBody.gameObject.tag = "ObjNoScore";
         }
-        // Each bullet costs 20 health and is destroyed on contact.
+        // Each bullet costs 20 health, down to 0, and is destroyed on contact.
         if (ObjBody.gameObject.tag == "Bullet")
         {
          	Destroy(ObjBody.gameObject);
-            Health -= 20f;
+            Health = Mathf.Max(Health - 20f, 0f);
             Debug.Log("Bullet Got hit" + Health);
             GuiTextureSizer(HealthBar, 46f, 2.12f * Health);
         }

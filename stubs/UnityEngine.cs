@@ -328,6 +328,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public static float Abs(float f) { return Math.Abs(f); }
+		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 	}
