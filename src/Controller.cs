@@ -185,7 +185,7 @@ public class Controller : MonoBehaviour
             if (gameObject.transform.eulerAngles.x > 1f || gameObject.transform.eulerAngles.x < -1f)
                 gameObject.transform.rotation = Quaternion.Slerp(gameObject.transform.rotation, Quaternion.Euler(0f, gameObject.transform.eulerAngles.y, 0f), Time.time * 0.2f);
             if (gameObject.transform.rotation.z >= 2f)
-                gameObject.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+                gameObject.transform.localRotation = Quaternion.identity;
             if (!GetComponent<Animation>().IsPlaying("Jump"))
             {
                 if (SharkBody.transform.eulerAngles.x >= 4f)
@@ -269,7 +269,7 @@ public class Controller : MonoBehaviour
             {
                 ScorePop.text = string.Empty;
                 ScorePopColor.a = 1f;
-                ScorePop.transform.position = (Vector3)new Vector2(0.5f, 0.4f);
+                ScorePop.transform.position = new Vector2(0.5f, 0.4f);
                 iTween.Stop(ScorePop.gameObject);
             }
             // Out of water, health drains 0.25 per frame, about 15 per second at 60 fps. The bar
@@ -452,7 +452,7 @@ public class Controller : MonoBehaviour
     {
         Jumping = false;
         Attacking = false;
-        JumpDir = new Vector3(0f, 0f, 0f);
+        JumpDir = Vector3.zero;
     }
 
     /// <summary>
@@ -469,7 +469,7 @@ public class Controller : MonoBehaviour
             iTween.Stop(ScorePop.gameObject);
             ScorePopColor.a = 1f;
             ScorePop.text = string.Empty;
-            ScorePop.transform.position = (Vector3)new Vector2(0.5f, 0.4f);
+            ScorePop.transform.position = new Vector2(0.5f, 0.4f);
             int ScoreVal = 10 * Mathf.RoundToInt(Random.Range(1, 4));
             ScorePop.text = "+" + ScoreVal.ToString();
             ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x, MoveDir.y + 10f, MoveDir.z) * 50f);
@@ -484,7 +484,7 @@ public class Controller : MonoBehaviour
             iTween.Stop(ScorePop.gameObject);
             ScorePopColor.a = 1f;
             ScorePop.text = string.Empty;
-            ScorePop.transform.position = (Vector3)new Vector2(0.5f, 0.4f);
+            ScorePop.transform.position = new Vector2(0.5f, 0.4f);
             int ScoreVal = 10 * Mathf.RoundToInt(Random.Range(1, 4));
             ScorePop.text = "+" + ScoreVal.ToString();
             ObjBody.rigidbody.AddForce(new Vector3(MoveDir.x, MoveDir.y + 6f, MoveDir.z) * Mathf.Round(Random.Range(50, 70)));
@@ -595,7 +595,7 @@ public class Controller : MonoBehaviour
     void ResetSCorePop()
     {
         ScorePop.text = string.Empty;
-        ScorePop.transform.position = (Vector3)new Vector2(0.5f, 0.4f);
+        ScorePop.transform.position = new Vector2(0.5f, 0.4f);
     }
     
    public void GuiTextureSizer (GUITexture guitextureName , float textureWidth , float textureHeight) {

@@ -29,7 +29,7 @@ public class Enemy : MonoBehaviour
     void Update ()
     {
         if (transform.rotation.z >= 20f)
-            transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+            transform.localRotation = Quaternion.identity;
     }
 
     void OnTriggerEnter(Collider ColObj)
