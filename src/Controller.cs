@@ -533,29 +533,29 @@ public class Controller : MonoBehaviour
     /// <summary>
     /// StillInWater stays true while overlapping the WaterTop trigger and is cleared on exit.
     /// </summary>
-    void OnTriggerStay(Collider Top1)
+    void OnTriggerStay(Collider ColObj)
     {
-        if (Top1.gameObject.tag == "WaterTop" && !StillInWater)
+        if (ColObj.gameObject.tag == "WaterTop" && !StillInWater)
         {
             StillInWater = true;
             Debug.Log("Still in Water");
         }
     }
 
-    void OnTriggerExit(Collider Top2)
+    void OnTriggerExit(Collider ColObj)
     {
-        if (Top2.gameObject.tag == "WaterTop" && StillInWater)
+        if (ColObj.gameObject.tag == "WaterTop" && StillInWater)
         {
             StillInWater = false;
             Debug.Log("Oncomplete Ground");
         }
     }
 
-    void OnTriggerEnter(Collider Top3)
+    void OnTriggerEnter(Collider ColObj)
     {
         // The splash sound plays only when falling into the surface faster than 0.9 units per
         // second.
-        if (Top3.gameObject.tag == "WaterTop" && GetComponent<Rigidbody>().velocity.y < -0.9f)
+        if (ColObj.gameObject.tag == "WaterTop" && GetComponent<Rigidbody>().velocity.y < -0.9f)
             AudioSource.PlayClipAtPoint(Resources.Load("SHARK BACK INTO WATER") as AudioClip, GameObject.FindWithTag("MainCamera").transform.position);
     }
 

@@ -835,11 +835,11 @@ public class MenuManager : MonoBehaviour {
 	public string watchSuccess()
 	{
 		Debug.Log("watchSuccess::");
-		int temp = PlayerPrefs.GetInt(videosKey, 5);
+		int videosToWatch = PlayerPrefs.GetInt(videosKey, 5);
 		// The count is not clamped. Calls after the unlock push it below zero.
-		temp--;
+		videosToWatch--;
 		
-		PlayerPrefs.SetInt(videosKey, temp);
+		PlayerPrefs.SetInt(videosKey, videosToWatch);
 		SetVideoCount();
 		Debug.Log ("Videos To watch:: " + PlayerPrefs.GetInt(videosKey, 5));
 
